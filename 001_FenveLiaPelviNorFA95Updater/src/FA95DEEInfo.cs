@@ -26,7 +26,7 @@ namespace FenveLia.PelviNor.FA95Updater {
 		{
 			// A new array is built on each read, so changes a caller makes never reach later
 			// reads.
-			get { return new FenveLia.TargetType[]{FenveLia.TargetType.消費電力計測}; }
+			get { return new FenveLia.TargetType[]{FenveLia.TargetType.Algo}; }
 		}
 		/// <summary>
 		/// Gets the magic number.

@@ -10,7 +10,7 @@ namespace FenveLia.PelviNor.FA95Updater
         {
             // A new array is built on each read, so callers changing it cannot alter the option's
             // targets.
-            get { return new[] { TargetType.BluRayDVR }; }
+            get { return new[] { TargetType.Algo }; }
         }
         /// <summary>
         /// Identifies this option's update files.

@@ -15,7 +15,6 @@ using FenveLia.PelviNor.FA95Updater.Properties;
 using Encoding = System.Text.Encoding;
 using Timer = System.Windows.Forms.Timer;
 using FenveLia.IncProp.Common.Controls;
-using FenveLia.IOptionInformation;
 using log4net;
 using System.Diagnostics;
 

@@ -45,7 +45,7 @@ namespace FenveLia.PelviNor.FA95Updater {
 			byte[] rtn = null;
 			header.magic = magic;
 			switch (target) {
-				case TargetType.WGM:
+				case TargetType.Algo:
 					header.target = 0x504F4620; // " FOP"
 					break;
 				default:
