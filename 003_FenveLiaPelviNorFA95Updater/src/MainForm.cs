@@ -198,7 +198,7 @@ namespace FenveLia.PelviNor.FA95Updater
                             return;
                         }
                         AisParser rus = new AisParser(path);
-                        if (!rus.HasAccessSize && rus.AccessSize != 1)
+                        if (!rus.HasAccessSize || rus.AccessSize != 1)
                         {
                             ErrorMeesage(Error.InvalidFileFormat);
                             return;
@@ -370,17 +370,17 @@ namespace FenveLia.PelviNor.FA95Updater
 
         private int WaitRecieve(Socket socket, int timeout)
         {
-            Socket[] recvList = { socket };
-            Socket[] errorList = { socket };
+            List<Socket> recvList = new List<Socket> { socket };
+            List<Socket> errorList = new List<Socket> { socket };
 
             Thread.Sleep(10);
             Socket.Select(recvList, null, errorList, timeout * 1000);
 
-            if (1 == recvList.Length)
+            if (1 == recvList.Count)
             {
                 return socket.Available;
             }
-            else if (1 == errorList.Length)
+            else if (1 == errorList.Count)
             {
                 return -1;
             }
