@@ -5,8 +5,6 @@ using FenveLia.PelviNor.FA95Updater.Properties;
 using log4net.Config;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace FenveLia.PelviNor.FA95Updater.Tests {
 	public class WindowTests {
 		[Fact]
