@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -31,8 +30,8 @@ namespace FenveLia.PelviNor.FA95Updater.Tests {
 		}
 
 		/// <summary>
-		/// Does the click, answers the first dialog that then opens (OK by its accept button, where it has one), on whichever thread it runs,
-		/// and gives its message (a message box's text, or the dialog's caption).
+		/// Does the click, answers the first dialog that then opens, on whichever thread it runs (OK
+		/// by its accept button where it has one), and gives its message box text or its caption.
 		/// </summary>
 		public string Answer(Action click, DialogResult answer) {
 			string text = null;

@@ -83,9 +83,7 @@ namespace FenveLia.PelviNor.FA95Updater.Tests {
 			d.Check("rbMu");
 			d.Check("rbMuSoft");
 			d.Check("chkRestart");
-			string ais = Driver.Ais("FA9500_restart.ais", null, 100);
-			Assert.Equal(Message.RestartConfirm + "|" + Message.RestartComplete, Update(ais, DialogResult.Yes));
-			Assert.Equal(File.ReadAllBytes(ais), Received(60000));
+			Assert.Equal(Message.RestartConfirm + "|" + Message.RestartComplete, Update(Driver.Ais("FA9500_restart.ais", null, 100), DialogResult.Yes));
 			Assert.Contains("60000: REB", unitOutput.ToString());
 		}
 

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-[assembly: log4net.Config.XmlConfigurator(Watch = true)]
+[assembly: log4net.Config.XmlConfigurator()]
 
 namespace FenveLia.PelviNor.FA95Updater {
 	static class Program {
