@@ -27,6 +27,7 @@ namespace FenveLia.PelviNor.FA95Updater.Tests {
 			Assert.False(plain.HasAccessSize);
 			Assert.Equal(File.ReadAllBytes(path), plain.Data);
 			Assert.Throws<NotSupportedException>(() => plain.AccessSize);
+			Assert.Equal(path, Driver.Ais("plain.ais", null, 8)); // the parsed file can be written again
 
 			AisParser sized = new AisParser(Driver.Ais("sized.ais", 1, 8));
 			Assert.True(sized.HasAccessSize);

@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Windows.Forms;
 using FenveLia.PelviNor.FA95Updater.Stubs;
 using Xunit;
@@ -91,6 +93,10 @@ namespace FenveLia.PelviNor.FA95Updater.Tests {
 		public void RestartButtonRestartsOnTheChosenDataPort() {
 			d.Check("rbMu");
 			d.Check("rbMuFPGA");
+			d.Get<TextBox>("txtAddress").Text = "abc";
+			Assert.Equal(Record.Exception(() => IPAddress.Parse("abc")).Message, d.Answer(() => d.Click("btnRestart"), DialogResult.OK));
+			d.Pump(() => d.Get<Button>("btnUpdate").Enabled);
+			d.Get<TextBox>("txtAddress").Text = "127.0.0.1";
 			d.Click("btnRestart");
 			Assert.False(d.Get<Button>("btnUpdate").Enabled);
 			d.Pump(() => d.Get<Button>("btnUpdate").Enabled);
@@ -116,6 +122,25 @@ namespace FenveLia.PelviNor.FA95Updater.Tests {
 			foreach (TcpListener listener in unit) listener.Stop();
 			string error = Update(Driver.Ais("FA95RU_good.ais", 1, 8));
 			Assert.Contains("refused", error, StringComparison.OrdinalIgnoreCase);
+			Assert.True(d.Get<Button>("btnUpdate").Enabled);
+
+			// a unit that answers UPD, then hangs up before it answers a data chunk
+			TcpListener hangUp = new TcpListener(IPAddress.Loopback, 60010);
+			hangUp.Start();
+			hangUp.BeginAcceptSocket(ar => {
+				using (Socket s = hangUp.EndAcceptSocket(ar)) {
+					byte[] buffer = new byte[0x10000];
+					s.Receive(buffer);
+					s.Send(Encoding.ASCII.GetBytes("OK\r\n"));
+					s.Shutdown(SocketShutdown.Send);
+					while (s.Receive(buffer) > 0) { }
+				}
+			}, null);
+			Assert.Equal(new SocketException((int)SocketError.TimedOut).Message, Update(Driver.Ais("FA95RU_hangup.ais", 1, 8)));
+			hangUp.Stop();
+
+			d.Get<TextBox>("txtAddress").Text = "abc";
+			Assert.Equal(Record.Exception(() => IPAddress.Parse("abc")).Message, Update(Driver.Ais("FA95RU_good.ais", 1, 8)));
 			Assert.True(d.Get<Button>("btnUpdate").Enabled);
 		}
 	}

@@ -247,8 +247,18 @@ namespace FenveLia.PelviNor.FA95Updater
             }
 
             // 書き込み
+            IPAddress address;
+            try
+            {
+                address = IPAddress.Parse(txtAddress.Text);
+            }
+            catch (FormatException ex)
+            {
+                ErrorMeesage(ex.Message);
+                return;
+            }
             Thread thread = new Thread(() =>
-                UpdateProcess(IPAddress.Parse(txtAddress.Text), port, raw));
+                UpdateProcess(address, port, raw));
 
             Settings.Default.LastTarget = target;
             SetControlEnable(false);
@@ -269,6 +279,11 @@ namespace FenveLia.PelviNor.FA95Updater
                 {
                     log.Error(sender, ex);
                     ShowMessage(ex.StackTrace);
+                }
+                catch (FormatException ex)
+                {
+                    log.Error(sender, ex);
+                    ShowMessage(ex.Message, MessageBoxIcon.Hand);
                 }
                 finally
                 {
@@ -527,7 +542,7 @@ namespace FenveLia.PelviNor.FA95Updater
                 }
                 wait.Stop();
 
-                return (status == IPStatus.TimedOut);
+                return (status == IPStatus.Success);
             }
         }
 
@@ -773,6 +788,10 @@ namespace FenveLia.PelviNor.FA95Updater
                         done += recv;
                         this.Invoke((MethodInvoker)(() => { prgProg.Value = done; }));
                     }
+                    else if (recv < 0)
+                    {
+                        throw new SocketException((int)SocketError.TimedOut);
+                    }
                 }
 
                 // 書き込み中表示
@@ -842,7 +861,7 @@ namespace FenveLia.PelviNor.FA95Updater
                         dlg.Dispose();
                     }));
                 }
-                if (socket != null && socket.Connected)
+                if (socket != null)
                 {
                     socket.Close();
                 }
@@ -891,7 +910,7 @@ namespace FenveLia.PelviNor.FA95Updater
                 }
                 wait.Stop();
 
-                return (status == IPStatus.TimedOut);
+                return (status == IPStatus.Success);
             }
         }
 

@@ -9,9 +9,11 @@ namespace FenveLia.PelviNor.FA95Updater.Parser {
 		const uint AIS_MAGIC = 0x41504954;
 		int size = 0;
 		public AisParser(string filename) {
-			FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read);
-			byte[] rawdata = new byte[fs.Length];
-			fs.Read(rawdata, 0, rawdata.Length);
+			byte[] rawdata;
+			using (FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read)) {
+				rawdata = new byte[fs.Length];
+				fs.Read(rawdata, 0, rawdata.Length);
+			}
 
 			uint h1, h2;
 			h1 = BitConverter.ToUInt32(rawdata, 0);
