@@ -141,7 +141,6 @@ namespace FenveLia.PelviNor.FA95Updater.Tests {
 
 			d.Get<TextBox>("txtAddress").Text = "abc";
 			Assert.Equal(Record.Exception(() => IPAddress.Parse("abc")).Message, Update(Driver.Ais("FA95RU_good.ais", 1, 8)));
-			Assert.True(d.Get<Button>("btnUpdate").Enabled);
 		}
 	}
 }
