@@ -175,7 +175,7 @@ namespace FenveLia.PelviNor.FA95Updater
                                 return;
                             }
                             raw = ais.Data;
-                            port = 60000;
+                            port = (int)UpdatePort.MU_Soft;
                         }
                         else
                         {
@@ -187,7 +187,7 @@ namespace FenveLia.PelviNor.FA95Updater
                             }
                             pof.Offset = POF_OFFSET;
                             raw = pof.Data;
-                            port = 60001;
+                            port = (int)UpdatePort.MU_FPGA;
                         }
                         break;
                     case 1: // FA95RU
