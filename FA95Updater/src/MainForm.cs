@@ -270,10 +270,9 @@ namespace FenveLia.PelviNor.FA95Updater
             SetControlEnable(false);
             Thread thread = new Thread(() =>
             {
-                int REB_PORT = (int)port;
                 try
                 {
-                    Restart(new IPEndPoint(IPAddress.Parse(txtAddress.Text), REB_PORT));
+                    Restart(new IPEndPoint(IPAddress.Parse(txtAddress.Text), (int)port));
                 }
                 catch (SocketException ex)
                 {
@@ -347,9 +346,7 @@ namespace FenveLia.PelviNor.FA95Updater
 
             this.Text = AsmInfo.Title;
 
-            Assembly Myassembly = Assembly.GetExecutingAssembly();
-            AssemblyName AN = Myassembly.GetName();
-            Version ver = AN.Version;
+            Version ver = Assembly.GetExecutingAssembly().GetName().Version;
 
             lblVersion.Text = "Version : " + String.Format("{0:d}.{1:d}.{2:d}", ver.Major, ver.Minor, ver.Build);
             #endregion
@@ -865,7 +862,7 @@ namespace FenveLia.PelviNor.FA95Updater
                 {
                     socket.Close();
                 }
-                if (!(this != null && this.Disposing))
+                if (!this.Disposing)
                 {
                     this.Invoke((MethodInvoker)(() =>
                     {
